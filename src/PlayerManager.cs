@@ -236,6 +236,8 @@ public class PlayerManager : MonoBehaviour
 			SpriteManager.instance.LoadBall (BallToPlay);
 
 		}else{
+			if (Ball.instance != null)
+				DestroyObject(Ball.instance.gameObject);
 			SpriteManager.instance.LoadBall (BallToPlay);
         }
 	}

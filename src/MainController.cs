@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class MainController : MonoBehaviour
+{
+	public static void SwitchScene(string scene)
+	{
+		SceneManager.LoadScene(scene);
+	}
+}
