@@ -33,8 +33,6 @@ namespace UnityEngine
 			float distance = Distance(current, target);
 			return distance <= maxDistanceDelta ? target : current + (target - current) * (maxDistanceDelta / distance);
 		}
-
-		public override string ToString() => $"({x:0.##}, {y:0.##}, {z:0.##})";
 	}
 
 	/// <summary>
@@ -66,7 +64,6 @@ namespace UnityEngine
 		public static bool operator !=(Color p, Color q) => !(p == q);
 		public override bool Equals(object o) => o is Color c && this == c;
 		public override int GetHashCode() => (r, g, b, a).GetHashCode();
-		public override string ToString() => ((Color32)this).ToString();
 	}
 
 	public struct Color32
@@ -83,6 +80,5 @@ namespace UnityEngine
 		public static implicit operator Color(Color32 c) => new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f);
 		public static implicit operator Color32(Color c) => new Color32(Byte(c.r), Byte(c.g), Byte(c.b), Byte(c.a));
 		static byte Byte(float f) => (byte)Math.Round(Math.Clamp(f, 0, 1) * 255);
-		public override string ToString() => $"RGBA({r}, {g}, {b}, {a})";
 	}
 }
