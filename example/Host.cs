@@ -24,7 +24,6 @@ public static class Host
 	public static void Boot(string prefsFile = null)
 	{
 		Engine.Reset();
-		buttons.Clear();
 		if (prefsFile != null) PlayerPrefs.UseFile(prefsFile);
 		SceneManager.Register("GamePlay", BuildGamePlay);
 		Engine.Build(BuildFirstScene);

@@ -256,7 +256,7 @@ namespace UnityEngine
 		/// </summary>
 		public static void Reset()
 		{
-			foreach (var g in objects.Where(g => g.transform.parent == null).Reverse().ToList()) Destroy(g);
+			DestroyScene(keepKept: false);
 			objects.Clear();
 			invokes.Clear();
 			coroutines.Clear();
@@ -278,6 +278,14 @@ namespace UnityEngine
 		/// The components of that type on active objects, in creation order.
 		/// </summary>
 		public static IEnumerable<T> FindAll<T>() => objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>();
+
+		/// <summary>
+		/// Destroys the root objects, newest first, with their children; kept ones stay if asked.
+		/// </summary>
+		internal static void DestroyScene(bool keepKept)
+		{
+			foreach (var g in objects.Where(g => g.transform.parent == null && !(keepKept && g.kept)).Reverse().ToList()) Destroy(g);
+		}
 
 		internal static IEnumerable<GameObject> Tree(GameObject g) =>
 			new[] { g }.Concat(g.transform.children.SelectMany(c => Tree(c.gameObject)));

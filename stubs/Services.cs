@@ -140,7 +140,7 @@ namespace UnityEngine.SceneManagement
 		public static void LoadScene(string name)
 		{
 			var build = scenes[name];
-			foreach (var g in Engine.objects.Where(g => g.transform.parent == null && !g.kept).Reverse().ToList()) Engine.Destroy(g);
+			Engine.DestroyScene(keepKept: true);
 			Engine.Build(build);
 		}
 	}
