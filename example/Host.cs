@@ -237,14 +237,19 @@ public static class Host
 		Bind(ui["winPrizeBanner"], () => hud.WinPrize(true));
 		hud.giftBox_button = Bind(ui["giftBox"], () => { hud.FreeGift(true); counter.ResetClock(); });
 		hud.giftBoxAnim = ui["giftBox"].AddComponent<Animator>();
-		Btn("GiftPlay", ui["giftBox"], () => hud.Play(true));
+		// As the scene shows them, each control of the reward screen at its step: GiftPlay once the
+		// box is opened, Lever until it is pulled, then Gift until it is opened.
+		var giftPlay = Bind(Make("GiftPlay", ui["giftBox"], false), () => hud.Play(true));
+		hud.giftBox_button.onClick.AddListener(() => giftPlay.gameObject.SetActive(true));
 		var slotMachine = ui["slotMachine"];
 		slotMachine.AddComponent<SlotMachine>().GiftBall = new[] { Make("GiftBall1", slotMachine), Make("GiftBall2", slotMachine) }
 			.Select(g => g.AddComponent<SpriteRenderer>()).ToArray();
 		hud.slotMachineAnim = slotMachine.AddComponent<Animator>();
 		hud.slotMachineAnim.enabled = false;
-		Btn("Lever", slotMachine, () => hud.TossMachine(false));
-		Btn("Gift", slotMachine, () => hud.TossMachine(true));
+		var lever = Btn("Lever", slotMachine, () => hud.TossMachine(false));
+		var gift = Bind(Make("Gift", slotMachine, false), () => hud.TossMachine(true));
+		lever.onClick.AddListener(() => { lever.gameObject.SetActive(false); gift.gameObject.SetActive(true); });
+		gift.onClick.AddListener(() => gift.gameObject.SetActive(false));
 		Bind(ui["play"], () => hud.Play(false));
 		Btn("Ok", ui["NotificationScreen"], () => MainController.SwitchScene("GamePlay"));
 

@@ -155,6 +155,7 @@ public class JobTests : GameTest
 		Assert.True(Hud.freeGiftBanner.activeSelf);
 		Click("freeGiftBanner");
 		Assert.False(Hud.GameOverScreen.activeSelf);
+		Assert.Equal("GiftPlay is not shown", Host.Click("GiftPlay"));
 		Click("giftBox");
 
 		Assert.Equal("+100", Hud.starGift.text);
@@ -199,8 +200,10 @@ public class JobTests : GameTest
 		Launch(("TotalGamesPlayed", 2), ("Star", 100));
 		LoseGame();
 		Click("winPrizeBanner");
+		Assert.Equal("Gift is not shown", Host.Click("Gift"));
 		Click("Lever");
 		Assert.Equal("0", Hud.starGO.text);
+		Assert.Equal("Lever is not shown", Host.Click("Lever"));
 		Click("Gift");
 		Host.Wait(1);
 
