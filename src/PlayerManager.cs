@@ -111,15 +111,15 @@ public class PlayerManager : MonoBehaviour
 	{
 		// Kept across scene loads, so the cached instance stays valid.
 		DontDestroyOnLoad (gameObject);
+		// Ball 0 and track 0 are marked unlocked on every launch, matching the "Ball"/"Music" +
+		// index keys below, before LockSystem reads them in its Awake.
+		PlayerPrefs.SetInt("Ball0", 1);
+		PlayerPrefs.SetInt("Music0", 1);
 	}
 
     void Start()
     {
         isStart = true;
-        // Ball 0 and track 0 are marked unlocked on every start, matching the "Ball"/"Music" +
-        // index keys below.
-        PlayerPrefs.SetInt("Ball0", 1);             
-        PlayerPrefs.SetInt("Music0", 1);
     }
 
 	public void Init ()

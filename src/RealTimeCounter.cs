@@ -18,8 +18,7 @@ public class RealTimeCounter : RealTimeSystem
 
     private void Start()
     {
-        // CheckTime must run before ResetValues, which subtracts the hours, minutes and seconds it
-        // fills in.
+        // CheckTime must run before ResetValues, which subtracts the elapsed time it fills in.
         CheckTime();
         ResetValues();
     }
@@ -101,13 +100,14 @@ public class RealTimeCounter : RealTimeSystem
         currentMinutes = 44;   // 44 Minutes
         currentSeconds = 59;   // 59 Seconds
 
-        // Each field subtracts the total elapsed time in its own unit, so 2 elapsed minutes give
-        // 42 minutes and 59 - 120 = -61 seconds.
+        // The elapsed seconds come off the whole 44:59, which is then split into minutes and
+        // seconds again, so 2.5 elapsed minutes give 42:29.
         currentHour -= hours;
-        currentMinutes -= minutes;
-        currentSeconds -= seconds;
+        float remaining = currentMinutes * 60 + currentSeconds - seconds;
+        currentMinutes = (float)System.Math.Floor(remaining / 60);
+        currentSeconds = remaining - currentMinutes * 60;
 
-        // Once the elapsed minutes pass 44 the gift is ready, so the counter is pinned at 00:00
+        // Once the elapsed time passes 44:59 the gift is ready, so the counter is pinned at 00:00
         // and stopped.
         if (currentMinutes < 0)
         {

@@ -66,6 +66,7 @@ public class SlotMachine : MonoBehaviour
         special = Random.Range(17, 29);
         epic = Random.Range(29, 38);
         tracks = Random.Range(0, 11);
+        isTracks = false;
 
         ChangeGiftColour();
 
@@ -109,10 +110,10 @@ public class SlotMachine : MonoBehaviour
         if (timesSlotted >= leastProb)
         {
             // When the spin count is a multiple of leastProb, epic or music is offered unless both
-            // pools count as full.
+            // pools count as full. trackCount leaves out the free track 0, so 10 fills its pool.
             if (timesSlotted % leastProb == 0)
             {
-                if ((epicUnlocked == 9) && (tracksUnlocked == 11))
+                if ((epicUnlocked == 9) && (trackCount >= 10))
                 {
                     RandomNormalAndSpecial();
                 }
@@ -205,8 +206,6 @@ public class SlotMachine : MonoBehaviour
         {
             isTracks = true;
 
-            // This stores the id of the last track unlocked, not a count, yet the full-pool checks
-            // compare it against 11.
             tracksUnlocked = tracks;
 
             trackCount += 1;
@@ -277,7 +276,7 @@ public class SlotMachine : MonoBehaviour
         // through to the other choice.
         if (check % 3 == 0)
         {
-            if (tracksUnlocked == 11)
+            if (trackCount >= 10)
             {
                 if (epicUnlocked == 9)
                 {
@@ -299,7 +298,7 @@ public class SlotMachine : MonoBehaviour
         {
             if (epicUnlocked == 9)
             {
-                if (tracksUnlocked == 11)
+                if (trackCount >= 10)
                 {
                     RandomNormalAndSpecial();
                 }

@@ -37,8 +37,7 @@ public class SlowDown : MonoBehaviour
                 slow.spawnedPos = gemPosition;
                 slow.spawnedPath = pathNumber;
 
-                // An all-zero quaternion is set as the rotation here.
-                slow.transform.rotation = new Quaternion(0, 0, 0, 0);
+                slow.transform.rotation = Quaternion.identity;
                 slow.transform.localScale = Vector3.one;
                 slow.gameObject.SetActive(true);
                 // The animator stays off until collection so the collect animation does not play

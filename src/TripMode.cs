@@ -27,7 +27,7 @@ public class TripMode : MonoBehaviour {
                 t.isCollected = false;
                 t.spawnedPos = gemPosition;
                 t.spawnedPath = pathNumber;
-                t.transform.rotation = new Quaternion(0, 0, 0, 0);
+                t.transform.rotation = Quaternion.identity;
                 t.transform.localScale = Vector3.one;
                 t.gameObject.SetActive(true);
                 t.gameObject.GetComponent<Animator>().enabled = false;

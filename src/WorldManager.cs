@@ -121,8 +121,10 @@ public class WorldManager : MonoBehaviour {
         spawnPowerUP = true;
         scoreToTurn = Random.Range(score + minRange, score + maxRange);
         // The targets are checked with ==, so a target the score passed during the pause would
-        // never match. That is why the star target is drawn again from the current score.
+        // never match. That is why the star and trip-mode targets are drawn again from the current
+        // score.
         starToSpawn = Random.Range(score + 3, score + 6);
+        tripModeToSpawn = Random.Range(score + 10, score + 15);
     }
 
     public static WorldManager instance {

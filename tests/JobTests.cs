@@ -94,19 +94,20 @@ public class JobTests : GameTest
 		var firstColour = BackgroundManager.instance.background.color;
 		var modes = new System.Collections.Generic.HashSet<GameManager.GameMode>();
 		var turns = new System.Collections.Generic.HashSet<int>();
-		bool bothPowerUps = false;
+		bool bothPowerUps = false, colourChanged = false;
 		for (int frame = 0; frame < 20000 && !(bothPowerUps && GameManager.Instance.CurrentMode == GameManager.GameMode.Normal); frame++)
 		{
 			int facing = Host.Facing;
 			if (facing == Host.ShownLane && Ball.instance.currentBallState == Ball.BallState.Idle) Host.Tap();
 			else Engine.Frame(Host.FrameTime);
 			turns.Add((Host.Facing - facing + 4) % 4);
+			colourChanged |= BackgroundManager.instance.background.color != firstColour;
 			modes.Add(GameManager.Instance.CurrentMode);
 			bothPowerUps = modes.Contains(GameManager.GameMode.SlowDown) && modes.Contains(GameManager.GameMode.TripMode);
 		}
 
 		Assert.Equal(GameManager.GameState.Gameplay, GameManager.Instance.CurrentState);
-		Assert.NotEqual(firstColour, BackgroundManager.instance.background.color);
+		Assert.True(colourChanged);
 		Assert.Contains(1, turns);
 		Assert.Contains(3, turns);
 		Assert.True(Player.Star > 0);

@@ -37,7 +37,7 @@ public class RuleTests : GameTest
 	[InlineData(2, 100, true, 1, 0, "winPrizeBanner")]
 	public void GameOverShowsOneBannerFromTheThirdGame(int gamesBefore, int stars, bool giftTakenRecently, int timesSlotted, int unlockGame, string banner)
 	{
-		if (giftTakenRecently) GiftTaken(TimeSpan.FromMinutes(1));
+		if (giftTakenRecently) GiftTaken(TimeSpan.FromSeconds(90));
 		Launch(("TotalGamesPlayed", gamesBefore), ("Star", stars), ("TimesSlotted", timesSlotted), ("UnlockGame", unlockGame));
 		if (gamesBefore == 0)
 		{
@@ -51,6 +51,8 @@ public class RuleTests : GameTest
 
 		var banners = new[] { Hud.freeGiftBanner, Hud.giftTimeBanner, Hud.watchAdBanner, Hud.winPrizeBanner, Hud.starsLeftBanner };
 		Assert.Equal(banner == null ? new string[0] : new[] { banner }, Array.FindAll(banners, b => b.activeSelf).Select(b => b.name));
+		// The countdown is 44:59 less the 1:30 since the gift was taken.
+		if (giftTakenRecently) Assert.StartsWith("FREE GIFT in 43:2", UnityEngine.Object.FindObjectOfType<RealTimeCounter>().giftTime.text);
 	}
 
 	[Fact]
@@ -71,12 +73,20 @@ public class RuleTests : GameTest
 	}
 
 	[Theory]
-	[InlineData(1, "^Track[0-9]+$")]
-	[InlineData(6, "^(COMMON|SPECIAL!)$")]
-	[InlineData(7, "^(EPIC!!|Track[0-9]+)$")]
-	public void ASpinCosts100AndUnlocksByItsCount(int timesSlotted, string category)
+	[InlineData(1, false, "^Track[0-9]+$")]
+	[InlineData(6, false, "^(COMMON|SPECIAL!)$")]
+	[InlineData(7, false, "^(EPIC!!|Track[0-9]+)$")]
+	[InlineData(7, true, "^(COMMON|SPECIAL!)$")]
+	public void ASpinCosts100AndUnlocksByItsCount(int timesSlotted, bool epicAndTracksFull, string category)
 	{
 		GiftTaken(TimeSpan.FromMinutes(1));
+		if (epicAndTracksFull)
+		{
+			foreach (int i in Enumerable.Range(29, 9)) PlayerPrefs.SetInt("Ball" + i, 1);
+			foreach (int i in Enumerable.Range(1, 10)) PlayerPrefs.SetInt("Music" + i, 1);
+			PlayerPrefs.SetInt("Epic", 9);
+			PlayerPrefs.SetInt("TracksCount", 10);
+		}
 		Launch(("TotalGamesPlayed", 2), ("Star", 120), ("TimesSlotted", timesSlotted));
 		LoseGame();
 		Click("winPrizeBanner");
@@ -93,6 +103,26 @@ public class RuleTests : GameTest
 			Assert.Equal(1, PlayerPrefs.GetInt("Music" + PlayerPrefs.GetInt("MusicToPlay")));
 		}
 		else Assert.Equal(1, PlayerPrefs.GetInt("Ball" + Player.BallToPlay));
+	}
+
+	[Fact]
+	public void APowerUpComesWithin14PointsOfTheLastOneEnding()
+	{
+		Launch(("TotalGamesPlayed", 1));
+		Click("Play");
+		int powerUps = 0, lastEnd = 0;
+		var mode = GameManager.Instance.CurrentMode;
+		for (int frame = 0; powerUps < 10; frame++)
+		{
+			Assert.True(frame < 50000, "waited too long");
+			if (Host.Facing == Host.ShownLane && Ball.instance.currentBallState == Ball.BallState.Idle) Host.Tap();
+			else Engine.Frame(Host.FrameTime);
+			var now = GameManager.Instance.CurrentMode;
+			if (now != mode && now == GameManager.GameMode.Normal) lastEnd = Player.Score;
+			else if (now != mode) powerUps++;
+			mode = now;
+			if (mode == GameManager.GameMode.Normal || mode == GameManager.GameMode.Regular) Assert.InRange(Player.Score, lastEnd, lastEnd + 14);
+		}
 	}
 
 	[Fact]
