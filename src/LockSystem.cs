@@ -13,16 +13,16 @@ public class LockSystem : MonoBehaviour
     public GameObject[] Music;
     public GameObject[] MusicLocks;
 
-    private static LockSystem lockSysytem;
+    private static LockSystem lockSystem;
     public static LockSystem instance //CREATE INSTANCE
     {
         get
         {
-            if (lockSysytem == null)
+            if (lockSystem == null)
             {
-                lockSysytem = FindObjectOfType<LockSystem>();
+                lockSystem = FindObjectOfType<LockSystem>();
             }
-            return lockSysytem;
+            return lockSystem;
         }
     }
     
