@@ -114,14 +114,14 @@ public class PathManager : MonoBehaviour
 		if (GameManager.Instance.CurrentMode == GameManager.GameMode.TripMode)
 		{
 			// Gives 1..3, so stars never use child 0.
-			int starPositon = Random.Range(1, 4);
-			StarManager.Spawn(paths[pathNumber].transform.GetChild(starPositon).transform.position, pathNumber, starPositon);
-			SpawnSecondStar(starPositon);
+			int starPosition = Random.Range(1, 4);
+			StarManager.Spawn(paths[pathNumber].transform.GetChild(starPosition).transform.position, pathNumber, starPosition);
+			SpawnSecondStar(starPosition);
 		}
 		else
 		{
-			int starPositon = Random.Range(1, 4);
-			StarManager.Spawn(paths[pathNumber].transform.GetChild(starPositon).transform.position, pathNumber, starPositon);
+			int starPosition = Random.Range(1, 4);
+			StarManager.Spawn(paths[pathNumber].transform.GetChild(starPosition).transform.position, pathNumber, starPosition);
 		}
 	}
 
@@ -129,36 +129,36 @@ public class PathManager : MonoBehaviour
 	/// Uses the next child index, so a start of 3 puts the second star on child 4. Each lane
 	/// therefore needs at least five children.
 	/// </summary>
-	void SpawnSecondStar(int starPositon)
+	void SpawnSecondStar(int starPosition)
 	{
-		switch (starPositon)
+		switch (starPosition)
 		{
 			case 1:
-				starPositon = 2;
+				starPosition = 2;
 				break;
 			case 2:
-				starPositon = 3;
+				starPosition = 3;
 				break;
 			case 3:
-				starPositon = 4;
+				starPosition = 4;
 				break;
 			case 4:
-				starPositon = 1;
+				starPosition = 1;
 				break;
 		}
-		StarManager.Spawn(paths[pathNumber].transform.GetChild(starPositon).transform.position, pathNumber, starPositon);
+		StarManager.Spawn(paths[pathNumber].transform.GetChild(starPosition).transform.position, pathNumber, starPosition);
 	}
 
 	void SpawnSlowDown()
 	{
 		// Gives 0..3, so these pickups can use child 0, unlike stars.
-		int score = Random.Range(0, 4);
-		SlowDown.Spawn(paths[pathNumber].transform.GetChild(score).transform.position, pathNumber, score);
+		int powerUpPosition = Random.Range(0, 4);
+		SlowDown.Spawn(paths[pathNumber].transform.GetChild(powerUpPosition).transform.position, pathNumber, powerUpPosition);
 	}
 
 	void SpawnTripMode()
 	{
-		int score = Random.Range(0, 4);
-		TripMode.Spawn(paths[pathNumber].transform.GetChild(score).transform.position, pathNumber, score);
+		int powerUpPosition = Random.Range(0, 4);
+		TripMode.Spawn(paths[pathNumber].transform.GetChild(powerUpPosition).transform.position, pathNumber, powerUpPosition);
 	}
 }
