@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using GooglePlayGames;
@@ -8,12 +9,12 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// One test a job (J1-J15 of the design), played through the host's scene.
+/// One test a job the game does, played through the host's scene.
 /// </summary>
 public class JobTests : GameTest
 {
 	[Fact]
-	public void J1_LaunchShowsTheSavedGame()
+	public void LaunchShowsTheSavedGame()
 	{
 		Launch(("HighScore", 12), ("Star", 70), ("SoundMute", 1), ("RemoveAds", 1), ("Ball5", 1), ("BallToPlay", 5), ("Music3", 1), ("MusicToPlay", 3));
 
@@ -34,7 +35,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J2_FirstGameOpensTheTutorialBeforeTheTimer()
+	public void FirstGameOpensTheTutorialBeforeTheTimer()
 	{
 		Launch();
 		Click("Play");
@@ -53,7 +54,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J3_TappingAtTheShownLaneScores()
+	public void TappingAtTheShownLaneScores()
 	{
 		Launch(("TotalGamesPlayed", 1), ("HighScore", 2));
 		Click("Play");
@@ -72,7 +73,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J4_TheTileTimerBurstsTheBall()
+	public void TheTileTimerBurstsTheBall()
 	{
 		Launch(("TotalGamesPlayed", 1));
 		Click("Play");
@@ -87,13 +88,13 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J5_WorldEventsHappenWhilePlaying()
+	public void WorldEventsHappenWhilePlaying()
 	{
 		Launch(("TotalGamesPlayed", 1));
 		Click("Play");
 		var firstColour = BackgroundManager.instance.background.color;
-		var modes = new System.Collections.Generic.HashSet<GameManager.GameMode>();
-		var turns = new System.Collections.Generic.HashSet<int>();
+		var modes = new HashSet<GameManager.GameMode>();
+		var turns = new HashSet<int>();
 		bool bothPowerUps = false, colourChanged = false;
 		for (int frame = 0; frame < 20000 && !(bothPowerUps && GameManager.Instance.CurrentMode == GameManager.GameMode.Normal); frame++)
 		{
@@ -119,7 +120,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J6_ContinueCostsTenStarsAndDecliningEndsTheGame()
+	public void ContinueCostsTenStarsAndDecliningEndsTheGame()
 	{
 		Launch(("TotalGamesPlayed", 2), ("Star", 25), ("HighScore", 1));
 		Click("Play");
@@ -149,7 +150,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J7_TheFirstFreeGiftGives100StarsAndLeadsToTheSlotMachine()
+	public void TheFirstFreeGiftGives100StarsAndLeadsToTheSlotMachine()
 	{
 		Launch(("TotalGamesPlayed", 2));
 		LoseGame();
@@ -170,7 +171,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J8_WatchingAnAdGivesStarsTwice()
+	public void WatchingAnAdGivesStarsTwice()
 	{
 		GiftTaken(TimeSpan.Zero);
 		Launch(("TotalGamesPlayed", 2), ("Star", 50));
@@ -196,7 +197,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J9_TheFirstSpinGivesAnEpicBallThatPlaysAfterTheReload()
+	public void TheFirstSpinGivesAnEpicBallThatPlaysAfterTheReload()
 	{
 		Launch(("TotalGamesPlayed", 2), ("Star", 100));
 		LoseGame();
@@ -227,7 +228,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J10_ChoosingABallLoadsItWithItsTiles()
+	public void ChoosingABallLoadsItWithItsTiles()
 	{
 		Launch(("Ball17", 1), ("Ball29", 1));
 		Click("Selection");
@@ -247,7 +248,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J10_ATrackCosts150Stars()
+	public void ATrackCosts150Stars()
 	{
 		Launch(("Star", 160), ("Music3", 1));
 		Click("Selection");
@@ -270,7 +271,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J11_SoundAndMusicMutesAreSavedForTheNextLaunch()
+	public void SoundAndMusicMutesAreSavedForTheNextLaunch()
 	{
 		Launch();
 		Click("Settings");
@@ -291,7 +292,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J12_TheTutorialFromTheMenuClearsTheFirstGameTutorial()
+	public void TheTutorialFromTheMenuClearsTheFirstGameTutorial()
 	{
 		Launch();
 		Click("Tutorial");
@@ -307,7 +308,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J13_PurchasesAreDeclinedUnlessPaid()
+	public void PurchasesAreDeclinedUnlessPaid()
 	{
 		Launch();
 		Click("InApp");
@@ -327,7 +328,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J13_APrizeIsAFreeSpin()
+	public void APrizeIsAFreeSpin()
 	{
 		Launch(("TimesSlotted", 6));
 		UnityPurchasing.PayForTests(true);
@@ -351,7 +352,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J13_RestoreHandsBackWhatWasPaidFor()
+	public void RestoreHandsBackWhatWasPaidFor()
 	{
 		Launch();
 		UnityPurchasing.PayForTests(true);
@@ -368,7 +369,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J14_SocialScreensNeedASignIn()
+	public void SocialScreensNeedASignIn()
 	{
 		Launch(("HighScore", 12));
 		var console = Console.Out;
@@ -392,7 +393,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J15_AReplayKeepsThePlayersDataAndMusic()
+	public void AReplayKeepsThePlayersDataAndMusic()
 	{
 		Launch(("TotalGamesPlayed", 1), ("Star", 30), ("Music2", 1), ("MusicToPlay", 2));
 		Click("Play");
