@@ -9,7 +9,7 @@ public class SlotMachine : MonoBehaviour
     public SpriteRenderer[] GiftBall;
 
     // Local variables
-    private GameObject ball;
+    private GameObject gift;
 
     // Gift values
     private int normal;
@@ -346,8 +346,8 @@ public class SlotMachine : MonoBehaviour
     private void SetBall()
     {
         // Gift prefabs are named after the ball id under Resources/Prefab/Gifts.
-        ball = Resources.Load<GameObject>("Prefab/Gifts/" + ballUnlocked);
-        Instantiate(ball, gameObject.transform.position, gameObject.transform.rotation);
+        gift = Resources.Load<GameObject>("Prefab/Gifts/" + ballUnlocked);
+        Instantiate(gift, gameObject.transform.position, gameObject.transform.rotation);
 
         HUDManager.instance.DisplayBallCategory(ballCategory);
         PlayerManager.instance.SetBallToPlay(ballUnlocked);
@@ -356,8 +356,8 @@ public class SlotMachine : MonoBehaviour
     private void SetTracks()
     {
         // Track prefabs are numbered from 1, so track index 0 loads Track1.
-        ball = Resources.Load<GameObject>("Prefab/Gifts/Track" + (tracksUnlocked + 1));
-        Instantiate(ball, gameObject.transform.position, gameObject.transform.rotation);
+        gift = Resources.Load<GameObject>("Prefab/Gifts/Track" + (tracksUnlocked + 1));
+        Instantiate(gift, gameObject.transform.position, gameObject.transform.rotation);
 
         AudioManager.instance.PlayMusic(tracks);
 
